@@ -25,8 +25,8 @@ public class GameManager : MonoBehaviour {
 	/// </summary>
 	public float timer=7.3f;
 	/// <summary>
-	/// Allows one interstitial per screen. Every branch that shows an ad clears it, and only Start
-	/// and Resume set it again.
+	/// Allows one interstitial per screen. Every branch that shows an ad after loading clears it, and
+	/// only Start and Resume set it again; once1 allows the one on the loading screen.
 	/// </summary>
 	public bool adBool=true;
 	public bool once1 = true;
@@ -98,14 +98,14 @@ public class GameManager : MonoBehaviour {
 
 			// Shows at most one AdMob interstitial during loading and requests the next one
 			// straight away.
-			if(adBool)// Admob Interstitials Ad On Loading Screen
+			if(once1)// Admob Interstitials Ad On Loading Screen
 			{
 				if(Admob.Instance().isInterstitialReady())
 				{
 
 					Admob.Instance().showInterstitial();
 					Admob.Instance().loadInterstitial();
-					adBool=false;
+					once1=false;
 
 
 
@@ -400,7 +400,7 @@ public class GameManager : MonoBehaviour {
 		else if(Heyzap.HZInterstitialAd.isAvailable()) // Heyzap Ads
 		{
 			
-			Heyzap.HZInterstitialAd.show();
+			Heyzap.HZInterstitialAd.Show();
 			adBool=false;
 			
 			
