@@ -16,8 +16,7 @@ public class MainMenuManager : MonoBehaviour {
 	public GameObject MainMenu;
 
 	/// <summary>
-	/// Decremented twice per frame while loading, so 4 s of timer ends after about 2 s at timeScale
-	/// 1.
+	/// Counts down once per frame while loading, so loading ends after 4 s at timeScale 1.
 	/// </summary>
 	public float timer =4f;
 	public bool adBool=true;
@@ -103,8 +102,6 @@ public class MainMenuManager : MonoBehaviour {
 		}
 
 
-		// Runs every frame, including during loading, on top of the decrement above.
-		timer-=Time.deltaTime;
 		if(!isLoading)
 		{
 			LoadingScreen.SetActive(false);
@@ -167,6 +164,10 @@ public class MainMenuManager : MonoBehaviour {
 
 			admob.loadInterstitial();
 		}
+	}
+	void OnDestroy()
+	{
+		Admob.Instance().interstitialEventHandler -= onInterstitialEvent;
 	}
 
 

@@ -34,7 +34,6 @@ public class loading_Manager : MonoBehaviour
 			}
 
 		}
-		timer -= Time.deltaTime;
 
 		if (!isLoading) 
 		{
@@ -53,5 +52,9 @@ public class loading_Manager : MonoBehaviour
 			// Reloads so a fresh ad is ready next time.
 			admobInstance.loadInterstitial();
 		}
+	}
+	void OnDestroy()
+	{
+		Admob.Instance ().interstitialEventHandler -= onInterstitialEvent;
 	}
 }

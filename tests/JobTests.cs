@@ -40,7 +40,7 @@ public class JobTests
 	[Fact]
 	public void StartUpShowsAnAdThenLoadsTheMenuWhenTheTimerRunsOut()
 	{
-		Assert.Contains("AdMob interstitial", Play(0, "wait 2.4"));
+		Assert.Contains("AdMob interstitial", Play(0, "wait 4.9"));
 		Assert.True(Shown("loadingPanel"));
 		Play(-1, "wait 0.2");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
@@ -50,14 +50,14 @@ public class JobTests
 	public void MainMenuShowsTheSavedCarAfterLoadingAndItsButtonsWork()
 	{
 		PlayerPrefs.SetInt("Car", 3);
-		Play(1, "wait 1.9");
+		Play(1, "wait 3.9");
 		Assert.True(Shown("car04(Clone)") && Shown("LoadingScreen") && !Shown("MainMenu"));
 		var pages = Play(-1, "wait 0.2", "click RateUs", "click MoreGames", "click privacypolicy");
 		Assert.True(Shown("MainMenu") && !Shown("LoadingScreen"));
 		Assert.Equal(3, Count(pages, "open https://"));
 		Play(-1, "click SelectCar");
 		Assert.Equal("CarSelection", Application.loadedLevelName);
-		Play(1, "wait 2.1", "click Play");
+		Play(1, "wait 4.1", "click Play");
 		Assert.Equal("ModeSelection", Application.loadedLevelName);
 	}
 
