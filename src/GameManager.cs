@@ -462,4 +462,8 @@ public class GameManager : MonoBehaviour {
 			admob.loadInterstitial();
 		}
 	}
+	void OnDestroy()
+	{
+		Admob.Instance().interstitialEventHandler -= onInterstitialEvent;
+	}
 }

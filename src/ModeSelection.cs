@@ -186,4 +186,8 @@ public class ModeSelection : MonoBehaviour {
 			adBool = true;
 		}
 	}
+	void OnDestroy()
+	{
+		admob.Admob.Instance().interstitialEventHandler -= onInterstitialEvent;
+	}
 }

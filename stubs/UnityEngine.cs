@@ -202,6 +202,7 @@ namespace UnityEngine
 		public static void Load(int index)
 		{
 			pending = -1;
+			foreach (var b in Objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.awake)) Call(b, "OnDestroy");
 			Objects = new List<GameObject>();
 			Application.loadedLevel = index;
 			Console.WriteLine($"scene {Scenes[index].name} ({index})");
