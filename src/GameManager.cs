@@ -456,10 +456,9 @@ public class GameManager : MonoBehaviour {
 	/// </summary>
 	void onInterstitialEvent(string eventName, string msg)
 	{
-		Admob admob = Admob.Instance();
 		if(eventName == AdmobEvent.onAdClosed)
 		{
-			admob.loadInterstitial();
+			Admob.Instance().loadInterstitial();
 		}
 	}
 	void OnDestroy()

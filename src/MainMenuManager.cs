@@ -50,25 +50,25 @@ public class MainMenuManager : MonoBehaviour {
 			if(CarID==0)
 			{
 
-			var car = Instantiate(car01, this.transform.position, transform.rotation) as GameObject;
+			Instantiate(car01, this.transform.position, transform.rotation);
 			}
 
 			if(CarID==1)
 			{
 			
-			var car = Instantiate(car02, this.transform.position, transform.rotation) as GameObject;
+			Instantiate(car02, this.transform.position, transform.rotation);
 			}
 
 			if(CarID==2)
 			{
 			
-			var car = Instantiate(car03, this.transform.position, transform.rotation) as GameObject;
+			Instantiate(car03, this.transform.position, transform.rotation);
 			}
 
 			if(CarID==3)
 			{
 			
-			var car = Instantiate(car04, this.transform.position, transform.rotation) as GameObject;
+			Instantiate(car04, this.transform.position, transform.rotation);
 			}
 	
 
@@ -153,7 +153,6 @@ public class MainMenuManager : MonoBehaviour {
 	void onInterstitialEvent(string eventName, string msg)
 	{
 		
-		Admob admob = Admob.Instance();
 		if(eventName == AdmobEvent.onAdClosed)
 		{
 			// A closed ad cuts loading short only in the first scene of the build.
@@ -162,7 +161,7 @@ public class MainMenuManager : MonoBehaviour {
 				isLoading=false;
 			}
 
-			admob.loadInterstitial();
+			Admob.Instance().loadInterstitial();
 		}
 	}
 	void OnDestroy()

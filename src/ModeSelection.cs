@@ -177,12 +177,11 @@ public class ModeSelection : MonoBehaviour {
 
 	void onInterstitialEvent(string eventName , string msg)
 	{
-		Admob a = Admob.Instance();
 		// Closing the ad ends loading early, so the level list can appear before the timer reaches
 		// zero.
 		if(eventName == AdmobEvent.onAdClosed){
 			loading = false;
-			a.loadInterstitial();
+			Admob.Instance().loadInterstitial();
 			adBool = true;
 		}
 	}

@@ -43,14 +43,13 @@ public class loading_Manager : MonoBehaviour
 	}
 	void onInterstitialEvent(string eventName, string msg)
 	{
-		Admob admobInstance = Admob.Instance (); 
 		if (eventName == AdmobEvent.onAdClosed) {
 			// Closing the ad skips the countdown only on the first scene.
 			if (Application.loadedLevel == 0) {
 				isLoading = false;
 			}
 			// Reloads so a fresh ad is ready next time.
-			admobInstance.loadInterstitial();
+			Admob.Instance ().loadInterstitial();
 		}
 	}
 	void OnDestroy()
