@@ -37,7 +37,7 @@ public class CarSelection : MonoBehaviour {
 	void Update()
 	{
 		// A missing key gives 0, so at first only car 0 can be selected.
-		int totalCoin = Mathf.FloorToInt (PlayerPrefs.GetInt ("totalScore"));
+		int totalCoin = PlayerPrefs.GetInt ("totalScore");
 
 
 		// Car 1 unlocks at 300 points and car 2 at 600. Index 3 or higher shows neither Select nor

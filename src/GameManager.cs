@@ -353,7 +353,7 @@ public class GameManager : MonoBehaviour {
 		int totalScore = Mathf.FloorToInt(PointTextDisplay.totalScore);
 
 		PlayerPrefs.SetInt("totalScore",totalScore+PlayerPrefs.GetInt("totalScore"));
-		Debug.LogError(""+PlayerPrefs.GetInt("totalScore"));
+		Debug.LogError(PlayerPrefs.GetInt("totalScore"));
 
 		Application.LoadLevel("ModeSelection");
 	}
